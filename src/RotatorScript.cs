@@ -1,0 +1,35 @@
+using UnityEngine;
+
+public class RotatorScript : MonoBehaviour
+{
+    public static bool b = false;
+    public float speed;
+    public int n;
+
+    // Use this for initialization
+    void Start()
+    {
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (b == true)
+        {
+            Debug.Log("suiiiiiiiiiiii");
+            if (n == 1)
+            {
+                transform.Rotate(0, speed * 1f, 0);
+            }
+            if (n == 2)
+            {
+                transform.Rotate(speed * 1f,0,0);
+            }
+            if (n == 3)
+            {
+                transform.Rotate(0, 0, speed * 1f);
+            }
+
+        }
+    }
+}

@@ -4,11 +4,11 @@ using UnityEngine;
 using Xunit;
 
 // Each test starts the example's scene with no saved progress and reads the screen as a player would.
-public class GarageTests
+public class SceneTest
 {
     protected readonly StringWriter log = new StringWriter();
 
-    public GarageTests()
+    public SceneTest()
     {
         File.Delete("PlayerPrefs.txt");
         Console.SetOut(log);
@@ -34,6 +34,10 @@ public class GarageTests
         return Scene.Screen().Split('\n');
     }
 
+}
+
+public class GarageTests : SceneTest
+{
     static void Coins(int coins) => UnityEngine.Object.FindObjectOfType<scoremaneger>().setcoin(coins);
 
     [Fact]

@@ -248,7 +248,7 @@ public class Gerage : MonoBehaviour
         StartCoroutine(LoadAsynchronously(1));
         RotatorScript.b = true;
         PlayerPrefs.SetInt("levelselection", levelnumber);
-        PlayerPrefs.SetInt("currentlevel", levelnumber);
+        PlayerPrefs.SetInt("currentLevel", levelnumber);
     }
     public void levelbutton1(int levelnumber1)
     {

@@ -169,6 +169,18 @@ public class GarageTests : SceneTest
     }
 
     [Fact]
+    public void AfterLevelTwoTheRateButtonShowsTheRatingWindowOnce()
+    {
+        Start(("level1", 1), ("level2", 1));
+        Assert.DoesNotContain("rateus", Do("buy", "gameplay", "level 3", "rate"));
+        Assert.False(PlayerPrefs.HasKey("IsUserRated"));
+        Assert.Contains("rateus", Do("level 2", "rate"));
+        Assert.True(PlayerPrefs.HasKey("IsUserRated"));
+        Assert.Contains("rateus", Do("rate"));
+        Assert.Contains("already rated\n", log.ToString());
+    }
+
+    [Fact]
     public void SmallScriptsDoWhatTheirStartAndUpdateSay()
     {
         var screen = Start();

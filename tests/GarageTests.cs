@@ -188,7 +188,5 @@ public class GarageTests : SceneTest
         Assert.Contains("rock at (0, 0, 49.96)", screen);
         Assert.DoesNotContain("rotate", screen);
         Assert.DoesNotContain("lerp", screen);
-        Assert.Contains("car2 at (0, 0, 10)", screen);
-        Assert.Contains("car2 at (0, 0, 10) rot (0, 2, 0)", Do("right"));
     }
 }

@@ -120,7 +120,8 @@ public static class Scene
     // A line: `frames N`, `key NAME`, or the name of a shown button to click; each runs at least one frame.
     public static void Run(string line)
     {
-        var words = line.Trim().Split(' ');
+        line = line.Trim();
+        var words = line.Split(' ');
         if (words[0] == "frames")
         {
             for (int i = int.Parse(words[1]); i > 0; i--)
@@ -134,7 +135,7 @@ public static class Scene
             Engine.Frame(Enum.Parse<KeyCode>(words[1]));
             return;
         }
-        var button = Engine.objects.Where(o => o.name == line.Trim() && o.activeInHierarchy)
+        var button = Engine.objects.Where(o => o.name == line && o.activeInHierarchy)
             .Select(o => o.GetComponent<Button>()).FirstOrDefault(b => b != null && b.interactable);
         button?.onClick();
         Engine.Frame();

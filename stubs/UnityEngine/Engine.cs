@@ -17,6 +17,9 @@ namespace UnityEngine
         internal static List<GameObject> doomed = new List<GameObject>();
         public static bool quit;
 
+        // The components of the objects that are active in the scene.
+        internal static IEnumerable<Component> Live => objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components);
+
         // A new start: an empty scene, PlayerPrefs read again from their file.
         public static void Reset()
         {
@@ -32,7 +35,7 @@ namespace UnityEngine
         {
             Input.key = key;
             var due = routines.ToList();
-            var live = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
+            var live = Live.OfType<MonoBehaviour>().ToList();
             foreach (var b in live.Where(b => !b.started))
             {
                 b.started = true;
@@ -63,8 +66,7 @@ namespace UnityEngine
 
         public static void Destroy(GameObject obj) => Engine.doomed.Add(obj);
 
-        public static T FindObjectOfType<T>() =>
-            Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().FirstOrDefault();
+        public static T FindObjectOfType<T>() => Engine.Live.OfType<T>().FirstOrDefault();
     }
 
     public class Component : Object

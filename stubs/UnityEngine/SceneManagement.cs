@@ -1,5 +1,5 @@
 // Stand-in for Unity's SceneManagement and Purchasing namespaces: no scene is written here, so loading one only
-// records and prints its index; Purchasing is named by Gerage and nothing of it is called.
+// prints its index; Purchasing is named by Gerage and nothing of it is called.
 namespace UnityEngine.SceneManagement
 {
     public static class SceneManager

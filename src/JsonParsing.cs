@@ -96,6 +96,11 @@ public class JsonParsing : MonoBehaviour
         using (WWW www = new WWW(url))
         {
             yield return www;
+            if (www.error != null)
+            {
+                Debug.Log("WWW Error: " + www.error);
+                yield break;
+            }
             Debug.Log("loaded");
             //Active Image Panel 
             panel.gameObject.SetActive(true);

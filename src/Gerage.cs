@@ -32,7 +32,7 @@ public class Gerage : MonoBehaviour
     private float perc;
     private float currentLerpTimeb;
     private float percb;
-    private string[] bikeprice = { "Free", "400", "800", "1000", "1500" };
+    private string[] pricetexts = { "Free", "400", "800", "1000", "1500" };
     private int[] truckprices = { 0, 400, 800, 1000, 1500 };
     private int[] numofvid = { 0, 5, 5, 5, 5 };
     float lerpTime = 2f;
@@ -43,7 +43,7 @@ public class Gerage : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        RotatorScript.b = false;
+        RotatorScript.isrotating = false;
         Time.timeScale = 1f;
 
         var n = carindextomove;
@@ -112,14 +112,14 @@ public class Gerage : MonoBehaviour
         }
         else
         {
-            Price.text = bikeprice[n];
+            Price.text = pricetexts[n];
             lockimg.sprite = locksp;
             vidpanel.SetActive(true);
         }
         if (istolerp == true)
         {
-            RotatorScript.b = true;
-            moveBall(carindextomove);
+            RotatorScript.isrotating = true;
+            moveCar(carindextomove);
         }
         if (istolerpback == true)
         {
@@ -209,7 +209,7 @@ public class Gerage : MonoBehaviour
         mainpanel.SetActive(false);
         scenemanegpanel.SetActive(true);
     }
-    private void moveBall(int car)
+    private void moveCar(int car)
     {
         currentLerpTime = currentLerpTime + Time.deltaTime * 1.3f;
         if (currentLerpTime >= lerpTime)
@@ -220,7 +220,7 @@ public class Gerage : MonoBehaviour
         cars[car].transform.position = Vector3.Lerp(cubes[car].transform.position, maincube.transform.position, perc);
         if (perc == 1)
         {
-            RotatorScript.b = false;
+            RotatorScript.isrotating = false;
             perc = 0f;
             currentLerpTime = 0;
             istolerp = false;
@@ -246,14 +246,14 @@ public class Gerage : MonoBehaviour
     public void levelbutton(int levelnumber)
     {
         StartCoroutine(LoadAsynchronously(1));
-        RotatorScript.b = true;
+        RotatorScript.isrotating = true;
         PlayerPrefs.SetInt("levelselection", levelnumber);
         PlayerPrefs.SetInt("currentLevel", levelnumber);
     }
     public void levelbutton1(int levelnumber1)
     {
         StartCoroutine(LoadAsynchronously(2));
-        RotatorScript.b = true;
+        RotatorScript.isrotating = true;
         PlayerPrefs.SetInt("currentlevel1", levelnumber1);
         PlayerPrefs.SetInt("levelselection1", levelnumber1);
     }

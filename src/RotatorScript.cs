@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class RotatorScript : MonoBehaviour
 {
-    public static bool b = false;
+    public static bool isrotating = false;
     public float speed;
     public int n;
 
@@ -14,7 +14,7 @@ public class RotatorScript : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (b == true)
+        if (isrotating == true)
         {
             Debug.Log("suiiiiiiiiiiii");
             if (n == 1)

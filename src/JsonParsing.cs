@@ -103,7 +103,7 @@ public class JsonParsing : MonoBehaviour
             }
             Debug.Log("loaded");
             //Active Image Panel 
-            panel.gameObject.SetActive(true);
+            panel.SetActive(true);
             www.LoadImageIntoTexture(tex);
          
             Rect rec = new Rect(0, 0, tex.width, tex.height);

@@ -19,12 +19,12 @@ public class LevelManager : MonoBehaviour
         {
             if (PlayerPrefs.HasKey(key + i) && PlayerPrefs.GetInt(key + i) == 1)
             {
-                levels[i].GetComponent<Button>().interactable = true;
+                levels[i].interactable = true;
             }
             else
             {
-                levels[i].GetComponent<Button>().interactable = false;
-                levels[i].GetComponent<Button>().image.sprite = lockimage;
+                levels[i].interactable = false;
+                levels[i].image.sprite = lockimage;
             }
         }
         string key1 = "level1";
@@ -33,12 +33,12 @@ public class LevelManager : MonoBehaviour
         {
             if (PlayerPrefs.HasKey(key1 + k) && PlayerPrefs.GetInt(key1 + k) == 1)
             {
-                levels1[k].GetComponent<Button>().interactable = true;
+                levels1[k].interactable = true;
             }
             else
             {
-                levels1[k].GetComponent<Button>().interactable = false;
-                levels1[k].GetComponent<Button>().image.sprite = lockimage1;
+                levels1[k].interactable = false;
+                levels1[k].image.sprite = lockimage1;
             }
         }
     }

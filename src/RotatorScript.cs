@@ -19,15 +19,15 @@ public class RotatorScript : MonoBehaviour
             Debug.Log("suiiiiiiiiiiii");
             if (n == 1)
             {
-                transform.Rotate(0, speed * 1f, 0);
+                transform.Rotate(0, speed, 0);
             }
             if (n == 2)
             {
-                transform.Rotate(speed * 1f,0,0);
+                transform.Rotate(speed,0,0);
             }
             if (n == 3)
             {
-                transform.Rotate(0, 0, speed * 1f);
+                transform.Rotate(0, 0, speed);
             }
 
         }

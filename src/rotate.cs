@@ -12,6 +12,6 @@ public class rotate : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        transform.Translate(0, 0, speed * 1f);
+        transform.Translate(0, 0, speed);
     }
 }

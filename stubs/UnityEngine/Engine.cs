@@ -73,7 +73,6 @@ namespace UnityEngine
     {
         public GameObject gameObject;
         public Transform transform => gameObject.transform;
-        public T GetComponent<T>() => gameObject.GetComponent<T>();
     }
 
     public class Transform : Component
@@ -99,7 +98,6 @@ namespace UnityEngine
             Engine.objects.Add(this);
         }
 
-        public GameObject gameObject => this;
         public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         public void SetActive(bool value) => activeSelf = value;
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();

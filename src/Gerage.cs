@@ -134,7 +134,7 @@ public class Gerage : MonoBehaviour
 
         else
         {
-            vidtext.text = string.Empty + numofvid[n] + string.Empty;
+            vidtext.text = numofvid[n] + string.Empty;
             PlayerPrefs.SetInt("vid" + n, numofvid[n]);
         }
 
@@ -155,13 +155,12 @@ public class Gerage : MonoBehaviour
             if (n != truck.Length - 1)
             {
 
-                istolerpback = (true);
+                istolerpback = true;
                 carindexforback = n;
-                var a = n + 1;
                 istolerp = true;
-                carindextomove = a;
+                carindextomove = n + 1;
             }
-            print(n + string.Empty);
+            print(n);
         }
 
     }
@@ -172,13 +171,12 @@ public class Gerage : MonoBehaviour
             var n = carindextomove;
             if (n != 0)
             {
-                istolerpback = (true);
+                istolerpback = true;
                 carindexforback = n;
-                var a = n - 1;
                 istolerp = true;
-                carindextomove = a;
+                carindextomove = n - 1;
             }
-            print(n + string.Empty);
+            print(n);
 
         }
 
@@ -190,9 +188,7 @@ public class Gerage : MonoBehaviour
             var n = carindextomove;
             if (PlayerPrefs.GetInt("coin") >= truckprices[n])
             {
-                var a = PlayerPrefs.GetInt("coin");
-                var b = a - truckprices[n];
-                PlayerPrefs.SetInt("coin", b);
+                PlayerPrefs.SetInt("coin", PlayerPrefs.GetInt("coin") - truckprices[n]);
                 PlayerPrefs.SetInt("car" + n, 1);
                 lockimg.sprite = unlocksp;
                 PlayerPrefs.SetInt("selected", n);
